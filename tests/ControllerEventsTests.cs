@@ -62,17 +62,23 @@ public class ControllerEventsTests : EngineTest
     }
 
     [Theory]
-    [InlineData(typeof(ControllerEventsOpenVRDown))]
-    [InlineData(typeof(ControllerEventsOpenVRPressed))]
-    [InlineData(typeof(ControllerEventsOpenVRUp))]
-    public void GripAxesFireTheGripEventsOnEveryFrameAboveZero(Type type)
+    [InlineData(typeof(ControllerEventsOpenVRDown), "Left", "Right", "", "Left", "")]
+    [InlineData(typeof(ControllerEventsOpenVRPressed), "Left", "Left Right", "", "Left", "")]
+    [InlineData(typeof(ControllerEventsOpenVRUp), "", "", "Left Right", "", "Left")]
+    public void GripAxesFireTheGripEventsAsTheButtonsDoButNotTwiceInAFrame(Type type, params string[] expected)
     {
         Add(type);
         var none = new KeyCode[0];
-        Assert.Equal("LeftGripButtonOrHandTrigger", Frame(none, new Dictionary<string, float> { ["11th axis"] = 0.5f }));
-        Assert.Equal("LeftGripButtonOrHandTrigger RightGripButtonOrHandTrigger",
-            Frame(none, new Dictionary<string, float> { ["11th axis"] = 0.5f, ["12th axis"] = 1f }));
-        Assert.Equal("", Frame(none, new Dictionary<string, float> { ["11th axis"] = 0f, ["12th axis"] = -1f }));
+        var frames = new[] {
+            Frame(none, new Dictionary<string, float> { ["11th axis"] = 0.5f }),
+            Frame(none, new Dictionary<string, float> { ["11th axis"] = 0.5f, ["12th axis"] = 1f }),
+            Frame(none, new Dictionary<string, float> { ["11th axis"] = 0f, ["12th axis"] = -1f }),
+            // The grip button and its axis together, as a grip reports them.
+            Frame(new[] { KeyCode.Joystick1Button11 }, new Dictionary<string, float> { ["11th axis"] = 1f }),
+            Frame(none),
+        };
+        Assert.Equal(expected.Select(e => string.Join(" ", e.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+            .Select(side => side + "GripButtonOrHandTrigger"))), frames);
     }
 
     [Theory]

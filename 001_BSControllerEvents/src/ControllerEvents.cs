@@ -33,6 +33,8 @@ namespace BSControllerEvents
 
         private UnityEvent[] events;
         private KeyCode[] buttons;
+        private float lastLeftGrip;
+        private float lastRightGrip;
 
         public void Start()
         {
@@ -60,20 +62,24 @@ namespace BSControllerEvents
             }
             
             
-            // The grip event can also fire from this axis, and it fires every frame the value
-            // stays above zero. Together with the button check above, it can run twice in one
-            // frame.
-            if (Input.GetAxis("11th axis") > 0 && LeftGripButtonOrHandTrigger != null)
+            // The grip event can also fire from this axis, on the frame its value rises above
+            // zero, unless the grip button went down in the same frame and has fired it already.
+            float leftGrip = Input.GetAxis("11th axis");
+            float rightGrip = Input.GetAxis("12th axis");
+            if (leftGrip > 0 && lastLeftGrip <= 0 && !Input.GetKeyDown(KeyCode.Joystick1Button11) && LeftGripButtonOrHandTrigger != null)
                 LeftGripButtonOrHandTrigger.Invoke();
 
-            if (Input.GetAxis("12th axis") > 0 && RightGripButtonOrHandTrigger != null)
+            if (rightGrip > 0 && lastRightGrip <= 0 && !Input.GetKeyDown(KeyCode.Joystick1Button12) && RightGripButtonOrHandTrigger != null)
                 RightGripButtonOrHandTrigger.Invoke();
+
+            lastLeftGrip = leftGrip;
+            lastRightGrip = rightGrip;
         }
     }
 
     /// <summary>
-    /// Same mapping as the press component, but button events fire on the frame of release. The
-    /// grip axis checks below still fire on every frame the axis is held, not on release.
+    /// Same mapping as the press component, but button events fire on the frame of release, and
+    /// the grip axis checks below on the frame the axis is let go.
     /// </summary>
     [AddComponentMenu("Controller Events/Old Release %#&r", 3)]
     internal class ControllerEventsOpenVRUp : MonoBehaviour
@@ -96,6 +102,8 @@ namespace BSControllerEvents
 
         private UnityEvent[] events;
         private KeyCode[] buttons;
+        private float lastLeftGrip;
+        private float lastRightGrip;
 
         public void Start()
         {
@@ -117,12 +125,18 @@ namespace BSControllerEvents
                 }
             }
 
-            // This runs every frame the axis is above zero, regardless of release.
-            if (Input.GetAxis("11th axis") > 0 && LeftGripButtonOrHandTrigger != null)
+            // The axis fires on the frame its value falls back to zero, unless the grip button went
+            // up in the same frame and has fired it already.
+            float leftGrip = Input.GetAxis("11th axis");
+            float rightGrip = Input.GetAxis("12th axis");
+            if (leftGrip <= 0 && lastLeftGrip > 0 && !Input.GetKeyUp(KeyCode.Joystick1Button11) && LeftGripButtonOrHandTrigger != null)
                 LeftGripButtonOrHandTrigger.Invoke();
 
-            if (Input.GetAxis("12th axis") > 0 && RightGripButtonOrHandTrigger != null)
+            if (rightGrip <= 0 && lastRightGrip > 0 && !Input.GetKeyUp(KeyCode.Joystick1Button12) && RightGripButtonOrHandTrigger != null)
                 RightGripButtonOrHandTrigger.Invoke();
+
+            lastLeftGrip = leftGrip;
+            lastRightGrip = rightGrip;
         }
     }
 
@@ -174,10 +188,12 @@ namespace BSControllerEvents
                 }
             }
 
-            if (Input.GetAxis("11th axis") > 0 && LeftGripButtonOrHandTrigger != null)
+            // The axis fires on every frame it is above zero, unless the grip button is held and
+            // has fired it already.
+            if (Input.GetAxis("11th axis") > 0 && !Input.GetKey(KeyCode.Joystick1Button11) && LeftGripButtonOrHandTrigger != null)
                 LeftGripButtonOrHandTrigger.Invoke();
 
-            if (Input.GetAxis("12th axis") > 0 && RightGripButtonOrHandTrigger != null)
+            if (Input.GetAxis("12th axis") > 0 && !Input.GetKey(KeyCode.Joystick1Button12) && RightGripButtonOrHandTrigger != null)
                 RightGripButtonOrHandTrigger.Invoke();
         }
     }
