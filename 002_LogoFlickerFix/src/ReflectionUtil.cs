@@ -6,8 +6,9 @@ using UnityEngine.SceneManagement;
 namespace LogoFlickerFix
 {
     /// <summary>
-    /// Each helper requires the named member to be declared on the object's runtime type; otherwise
-    /// the lookup returns null and the following call throws.
+    /// Each helper requires the named member to be declared on the object's runtime type, or on the
+    /// type given to the overload that takes one; otherwise the lookup returns null and the
+    /// following call throws.
     /// </summary>
     internal class ReflectionUtil
     {
@@ -32,7 +33,7 @@ namespace LogoFlickerFix
 
         public static object GetPrivateField(Type type, object obj, string fieldName)
         {
-            FieldInfo fi = obj.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fi = type.GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
             object value = fi.GetValue(obj);
 
             return value;
