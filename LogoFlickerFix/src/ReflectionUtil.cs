@@ -24,19 +24,16 @@ namespace LogoFlickerFix
         {
             FieldInfo fi = obj.GetType().GetField(fieldName,
                 BindingFlags.NonPublic | BindingFlags.Instance);
-            object value = fi.GetValue(obj);
 
             // The cast is an unboxing cast for value types, so T must exactly match the field
             // type, for example float and not double.
-            return (T)value;
+            return (T)fi.GetValue(obj);
         }
 
         public static object GetPrivateField(Type type, object obj, string fieldName)
         {
             FieldInfo fi = type.GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
-            object value = fi.GetValue(obj);
-
-            return value;
+            return fi.GetValue(obj);
         }
 
         public static void InvokePrivateMethod(object obj, string methodName, object[] methodParams)
